@@ -172,8 +172,8 @@ public class GamePlayUI : MonoBehaviour {
 			}
 		}
 		
-		// Keyboard F fires the same way the fire button does.
-		if(Input.GetKey(KeyCode.F) && _refGunHanddle!=null){
+		// Keyboard F fires the same way the fire button does, so not while paused.
+		if(Input.GetKey(KeyCode.F) && _refGunHanddle!=null && !GamePlayManager.isGamePaused){
 			_refGunHanddle.Shoot();
 			CheckHit();
 		}

@@ -276,6 +276,8 @@ namespace UnityEngine {
 
 		internal static IEnumerable<GameObject> Active(){ return scene.Where(g => g.activeInHierarchy); }
 
+		static IEnumerable<Behaviour> Running(){ return Active().SelectMany(g => g.components).OfType<Behaviour>().Where(b => b.enabled); }
+
 		public static void Hold(KeyCode key, bool down){
 			if(down && held.Add(key)){ pressed.Add(key); }
 			if(!down){ held.Remove(key); }
@@ -303,14 +305,14 @@ namespace UnityEngine {
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
 			frameCount++;
-			List<Behaviour> running = Active().SelectMany(g => g.components).OfType<Behaviour>().ToList();
-			foreach(Behaviour b in running.Where(b => !b.started)){
-				if(b && b.enabled && b.gameObject.activeInHierarchy){
+			List<Behaviour> starting;
+			while((starting = Running().Where(b => !b.started).ToList()).Count > 0){
+				foreach(Behaviour b in starting){
 					b.started = true;
 					Call(b, "Start");
 				}
 			}
-			foreach(Behaviour b in running){
+			foreach(Behaviour b in Running().ToList()){
 				if(b && b.started && b.enabled && b.gameObject.activeInHierarchy){ Call(b, "Update"); }
 			}
 			foreach(Routine r in routines.ToList()){

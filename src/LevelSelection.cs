@@ -41,9 +41,9 @@ public class LevelSelection : MonoBehaviour {
 		
 		
 		// Returning here after playing the highest unlocked level unlocks the next one: with
-		// SelectedLevels 5 and unlocked 5, unlocked becomes 6 and levels 1 to 5 are playable.
-		if(PlayerPrefs.GetInt("SelectedLevels",1)>=unlockedLevels){
-				unlockedLevels = PlayerPrefs.GetInt("SelectedLevels",1);
+		// SelectedLevels 4 and unlocked 5, unlocked becomes 6 and levels 1 to 5 are playable.
+		// Before any level was played, this unlocks level 1.
+		if(PlayerPrefs.GetInt("SelectedLevels",0)>=unlockedLevels-1){
 				unlockedLevels++;
 				PlayerPrefs.SetInt("TotalUnlockLevels",unlockedLevels);
 		}

@@ -98,9 +98,8 @@ namespace UnityEngine {
 
 		void Update(){
 			Vector3 way = destination - transform.position;
-			float step = Math.Min(speed * Time.deltaTime, way.magnitude - stoppingDistance);
-			if(moving && step > 0){
-				transform.position = transform.position + way.normalized * step;
+			if(moving && way.magnitude > stoppingDistance){
+				transform.position = transform.position + way.normalized * Math.Min(speed * Time.deltaTime, way.magnitude);
 			}
 		}
 	}

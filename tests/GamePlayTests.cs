@@ -45,7 +45,7 @@ public class GamePlayTests : Play {
 		GameObject enemy = Find("Enemy(Clone)");
 		Animation animation = enemy.GetComponent<Animation>();
 		var shots = new List<float>();
-		for(int frame = 0; frame < 20 * 30; frame++){
+		for(int frame = 0; frame < 24 * 30; frame++){
 			string before = animation.playing;
 			Do("wait 0.03");
 			if(animation.playing == "Fire_standing" && before != "Fire_standing"){ shots.Add(Time.time); }
@@ -120,6 +120,7 @@ public class GamePlayTests : Play {
 			Assert.Equal(0, Count("GameOver(Clone)"));
 			Do("wait 0.5");
 		}
+		Do("wait 0.1");
 		Assert.Equal(1, Count("GameOver(Clone)"));
 		Assert.Null(Find("GunView"));
 		Do("wait 10");

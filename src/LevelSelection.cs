@@ -41,9 +41,11 @@ public class LevelSelection : MonoBehaviour {
 		
 		
 		// Returning here after playing the highest unlocked level unlocks the next one: with
-		// SelectedLevels 4 and unlocked 5, unlocked becomes 6 and levels 1 to 5 are playable.
+		// SelectedLevels 4 or 5 and unlocked 5, unlocked becomes 6 and levels 1 to 5 are playable;
+		// with SelectedLevels 7, levels 1 to 7 are.
 		// Before any level was played, this unlocks level 1.
 		if(PlayerPrefs.GetInt("SelectedLevels",0)>=unlockedLevels-1){
+				unlockedLevels = Mathf.Max(unlockedLevels,PlayerPrefs.GetInt("SelectedLevels",0));
 				unlockedLevels++;
 				PlayerPrefs.SetInt("TotalUnlockLevels",unlockedLevels);
 		}

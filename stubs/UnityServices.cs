@@ -1,4 +1,4 @@
-// Stand-in for the rest of the Unity engine that the scripts call: Time, Random, PlayerPrefs (in
+// Stand-in for the rest of the Unity engine that the scripts call: Time, Mathf, Random, PlayerPrefs (in
 // memory), Input (fed by the host), Debug and Gizmos (printing), Resources, Application (scene
 // loads), NavMeshAgent (straight-line moves, no navmesh), Animation, AudioSource and AudioClip
 // (no sound output), and the small attribute, enum and yield types.
@@ -13,6 +13,10 @@ namespace UnityEngine {
 		/// </summary>
 		public static float deltaTime, time;
 		public static float timeScale = 1;
+	}
+
+	public static class Mathf {
+		public static int Max(int a, int b){ return Math.Max(a, b); }
 	}
 
 	public static class Random {

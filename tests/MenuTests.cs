@@ -65,7 +65,7 @@ public class MenuTests : Play {
 	}
 
 	[Fact]
-	public void PlayingTheHighestOpenLevelOpensTheNextAndOthersOpenNothing(){
+	public void PlayingTheHighestOpenLevelOpensTheNextOthersOpenNothingAndMissionsShowTheirTen(){
 		Do("show");
 		Assert.Equal("level_box", Selection.levelBtns[1].normalSprite);
 		Assert.Equal("level_box_locked", Selection.levelBtns[2].normalSprite);
@@ -77,6 +77,11 @@ public class MenuTests : Play {
 		Assert.Equal(4, PlayerPrefs.GetInt("TotalUnlockLevels"));
 		Assert.Equal("level_box", Selection.levelBtns[3].normalSprite);
 		Assert.Equal("level_box_locked", Selection.levelBtns[4].normalSprite);
+
+		new Session();
+		Do("set TotalUnlockLevels 5", "set SelectedLevels 7", "wait 0.1");
+		Assert.Equal("level_box", Selection.levelBtns[7].normalSprite);
+		Assert.Equal("level_box_locked", Selection.levelBtns[8].normalSprite);
 
 		new Session();
 		Do("set SelectedMission 3", "set TotalUnlockLevels 30", "wait 0.1");

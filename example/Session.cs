@@ -31,7 +31,6 @@ public class Session {
 			return true;
 		}
 		if(Engine.frameCount == 0){ Run(1); }
-		GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
 		switch(words[0]){
 			case "wait":
 				Run(Frames(words[1]));
@@ -45,6 +44,7 @@ public class Session {
 			case "click":
 			case "aim":
 			case "select":
+				GameObject target = GameObject.Find(words[1]);
 				if(target == null){
 					Console.WriteLine("no active object named " + words[1]);
 				}else if(words[0] == "click"){

@@ -84,7 +84,11 @@ public class Session {
 		Console.WriteLine("level: " + Application.loadedLevelName);
 		UIRoot root = UnityEngine.Object.FindObjectOfType<UIRoot>();
 		if(root != null){
-			Console.WriteLine("UI Root holds: " + string.Join(", ", root.transform.Children().Select(t => t.gameObject.name)));
+			Console.WriteLine("UI Root holds: " + string.Join(", ", root.transform.Children().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name)));
+		}
+		FindPlayerPosition player = UnityEngine.Object.FindObjectOfType<FindPlayerPosition>();
+		if(player != null){
+			Console.WriteLine("player at " + player.transform.position + ", facing " + Yaw(player.transform));
 		}
 		foreach(GameObject go in Engine.Objects.Where(g => g.activeInHierarchy)){
 			string where = go.name + (go.transform.parent == null ? "" : " in " + go.transform.parent.gameObject.name);
@@ -93,9 +97,28 @@ public class Session {
 			if(go.GetComponent<UIButton>() is UIButton button){ Console.WriteLine("button " + where + ": " + button.normalSprite); }
 			if(go.GetComponent<UISlider>() is UISlider slider){ Console.WriteLine("slider " + where + ": " + slider.value); }
 			if(go.GetComponent<Animation>() is Animation animation){ Console.WriteLine("animation " + where + ": " + animation.playing); }
+			if(go.name.EndsWith("(Clone)") && (root == null || go.transform.parent != root.transform)){
+				string distance = player == null ? "" : string.Format(CultureInfo.InvariantCulture, ", {0:F1} from the player", Vector3.Distance(go.transform.position, player.transform.position));
+				Console.WriteLine(where + " at " + go.transform.position + distance + ", facing " + Yaw(go.transform));
+			}
+		}
+		if(UnityEngine.Object.FindObjectOfType<GunHanddle>() is GunHanddle gunView){
+			foreach(Transform gun in gunView.transform.Children().Where(t => t.gameObject.activeSelf)){
+				bool spins = gun.Children().Any(t => t.GetComponent<TweenRotation>() is TweenRotation tween && tween.enabled);
+				Console.WriteLine("gun shown: " + gun.gameObject.name + (spins ? ", barrel spinning" : ""));
+			}
 		}
 		if(Camera.main != null){
-			Console.WriteLine("camera field of view: " + Camera.main.fieldOfView);
+			AudioSource music = Camera.main.GetComponent<AudioSource>();
+			Console.WriteLine("camera field of view: " + Camera.main.fieldOfView + (music == null ? "" : ", volume " + music.volume));
 		}
+	}
+
+	/// <summary>
+	/// The heading of the transform's forward direction, in whole degrees.
+	/// </summary>
+	static string Yaw(Transform transform){
+		Vector3 forward = transform.forward;
+		return (int)Math.Round(Math.Atan2(forward.x, forward.z) * 180 / Math.PI) + " degrees";
 	}
 }

@@ -100,7 +100,7 @@ public class GamePlayUI : MonoBehaviour {
 		Time.timeScale = 1f;
 		
 		//Disable NGUI Caemra
-		_refNGUICam = GameObject.FindGameObjectWithTag("NGUI_Cam").gameObject;
+		_refNGUICam = GameObject.FindGameObjectWithTag("NGUI_Cam");
 		// The NGUI camera is switched off and re-enabled 0.1 s later; cancelling first keeps only
 		// one pending re-enable when this runs repeatedly.
 		if(_refNGUICam!=null){

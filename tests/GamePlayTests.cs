@@ -18,6 +18,15 @@ public class GamePlayTests : Play {
 	}
 
 	[Fact]
+	public void TheHudStartsWithoutATaggedNGUICamera(){
+		Do("set TotalUnlockLevels 2", "click Level_1 LevelClicked");
+		while(Application.loadedLevelName != "GamePlay"){ Do("wait 0.03"); }
+		Find("NGUICamera").tag = "Untagged";
+		Do("wait 0.1", "aim Head", "key F");
+		Assert.Equal(1, Manager.enemyDied);
+	}
+
+	[Fact]
 	public void HudCountsKillsAgainstTheStageTotalsAndShowsHealth(){
 		Stage(4);
 		Manager.NPCKilled(1);

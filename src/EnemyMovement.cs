@@ -32,7 +32,8 @@ public class EnemyMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if(GamePlayManager.isGamePaused){
+		// A dead enemy neither moves nor starts attacking again.
+		if(GamePlayManager.isGamePaused || enemyHealth <= 0){
 			return;
 		}
 
@@ -131,6 +132,9 @@ public class EnemyMovement : MonoBehaviour {
 			enemyAnim.Stop();
 			enemyAnim.Play("Daying_on_belt");
 			AddNPCDiedCounter();
+			agent.Stop();
+			CancelInvoke("AttackOnPlayer");
+			CancelInvoke("Fire");
 
 			Destroy(gameObject,3.16f);
 		}
@@ -149,6 +153,9 @@ public class EnemyMovement : MonoBehaviour {
 			enemyAnim.Stop();
 			enemyAnim.Play("Daying_on_back");
 			AddNPCDiedCounter();
+			agent.Stop();
+			CancelInvoke("AttackOnPlayer");
+			CancelInvoke("Fire");
 			
 			CancelInvoke("GenerateHeadShotText");
 			Invoke("GenerateHeadShotText",0.1f);

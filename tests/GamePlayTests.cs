@@ -74,7 +74,10 @@ public class GamePlayTests : Play {
 		Assert.Equal("Daying_on_back", dead.GetComponent<Animation>().playing);
 		Assert.Contains("HeadShot(Clone)", UnderRoot());
 		Assert.Equal(1, Manager.enemyDied);
-		Do("wait 1");
+		Vector3 fell = dead.transform.position;
+		Do("wait 0.5");
+		Assert.Equal(fell, dead.transform.position);
+		Do("wait 0.5");
 		Assert.False(dead);
 		Assert.DoesNotContain("HeadShot(Clone)", UnderRoot());
 
@@ -86,6 +89,15 @@ public class GamePlayTests : Play {
 		Do("wait 0.1");
 		Assert.False(dead);
 		Assert.Equal(2, Manager.enemyDied);
+
+		// Shot dead just before its next shot comes due, the last soldier fires no more.
+		Animation last = Find("Enemy(Clone)").GetComponent<Animation>();
+		while(last.playing != "Fire_standing"){ Do("wait 0.03"); }
+		Do("wait 3.9", "aim Body", "click GamePlayUI FireBtn");
+		for(int frame = 0; frame < 90; frame++){
+			Assert.Equal("Daying_on_belt", last.playing);
+			Do("wait 0.03");
+		}
 	}
 
 	[Fact]

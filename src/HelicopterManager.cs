@@ -35,7 +35,7 @@ public class HelicopterManager : MonoBehaviour {
 			_refGamePlayManager.NPCKilled(3);
 			
 			if(flameParticle!=null){
-				GameObject _flameParticle = Instantiate(flameParticle, transform.position, Quaternion.Euler(transform.rotation.x,transform.rotation.y,transform.rotation.z)) as GameObject;
+				GameObject _flameParticle = Instantiate(flameParticle, transform.position, transform.rotation) as GameObject;
 				Destroy(_flameParticle,2);
 			}
 			

@@ -48,13 +48,13 @@ public class CommanScripts : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// temp picks the action: 1 resumes, 2 reloads the current level, 3 loads "Menu"; any other
+	/// action: 1 resumes, 2 reloads the current level, 3 loads "Menu"; any other
 	/// value only plays the click sound.
 	/// </summary>
-	IEnumerator BehaveAccordingToNature(int temp){
+	IEnumerator BehaveAccordingToNature(int action){
 
 		Play_ClickBtn();
-		if(temp == 1){
+		if(action == 1){
 			yield return new WaitForSeconds(0.8f);
 			// Restores the camera music volume from the saved "Music" preference before unpausing
 			// and removing the pause menu.
@@ -66,7 +66,7 @@ public class CommanScripts : MonoBehaviour {
 
 		}
 
-		if(temp == 2){
+		if(action == 2){
 			LoadLoadingScreen();
 			GamePlayManager.isGamePaused = false;
 			GamePlayManager.playerHealth = 100;
@@ -81,7 +81,7 @@ public class CommanScripts : MonoBehaviour {
 
 		}
 
-		if(temp == 3){
+		if(action == 3){
 			LoadLoadingScreen();
 			GamePlayManager.isGamePaused = false;
 			GamePlayManager.playerHealth = 100;

@@ -27,15 +27,15 @@ public class ExitMenuUI : MonoBehaviour {
 	/// <summary>
 	/// 1 quits after 0.1 s; 2 puts MainMenu back under the NGUI root and removes this dialog.
 	/// </summary>
-	IEnumerator BehaveAccordingToNature(int temp){
+	IEnumerator BehaveAccordingToNature(int action){
 		
 		Play_ClickBtn();
-		if(temp == 1){
+		if(action == 1){
 			yield return new WaitForSeconds(0.1f);
 			Application.Quit();
 		}
 		
-		if(temp == 2){
+		if(action == 2){
 			GameObject mainMenu = Instantiate(Resources.Load("MainMenu"),new  Vector3(0, 0, 0), Quaternion.Euler(0,0,0)) as GameObject;
 			mainMenu.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
 			mainMenu.transform.localScale = new Vector3(1,1,1);

@@ -145,7 +145,7 @@ public class GamePlayManager : MonoBehaviour {
     /// changes no counter, but the wave and completion checks below still run. While paused, the
     /// kill is dropped and never counted later.
     /// </summary>
-    public void NPCKilled(int temp)
+    public void NPCKilled(int kind)
     {
         if (isGamePaused)
         {
@@ -153,15 +153,15 @@ public class GamePlayManager : MonoBehaviour {
         }
 
         // Foot soldiers.
-        if (temp == 1)
+        if (kind == 1)
         {
             //Footsoliders 
             enemyDied += 1;
-        } else if (temp == 2)
+        } else if (kind == 2)
         {
             // Tanks.
             tanksDied += 1;
-        } else if (temp == 3)
+        } else if (kind == 3)
         {
             // Helicopters.
             heliDied += 1;

@@ -330,7 +330,7 @@ public class GamePlayUI : MonoBehaviour {
 	/// Gun numbers run 1 to 4, and the gun handler indexes from 0. Switching always clears zoom and
 	/// resets the field of view to 40.
 	/// </summary>
-	void ChangeWeapon(int temp){
+	void ChangeWeapon(int gunNumber){
 		
 		if(_refNGUICam!=null){
 			_refNGUICam.SetActive(false);
@@ -343,7 +343,7 @@ public class GamePlayUI : MonoBehaviour {
 		if(GamePlayManager.isGamePaused){
 			return;
 		}
-		selectedGun=temp;
+		selectedGun=gunNumber;
 		
 		if(_refGunHanddle!=null){
 			_refGunHanddle.SwitchGun(selectedGun-1);
@@ -386,13 +386,13 @@ public class GamePlayUI : MonoBehaviour {
 	/// Option 1 waits 0.8 s before showing the pause menu; timeScale is held at 1 so that wait
 	/// still runs.
 	/// </summary>
-	IEnumerator BehaveAccordingToNature(int temp){
+	IEnumerator BehaveAccordingToNature(int action){
 		
 		Play_ClickBtn();
 		
 		Time.timeScale = 1;
 		
-		if(temp==1){
+		if(action==1){
 	
 			yield return new WaitForSeconds(0.8f);
 			

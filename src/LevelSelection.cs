@@ -84,18 +84,18 @@ public class LevelSelection : MonoBehaviour {
 	}
 	#endregion
 	
-	public void LevelClicked(int temp){
+	public void LevelClicked(int levelNumber){
 		
 		Play_ClickBtn();
 		
 		// Uses the same rule as Start; the chosen level is saved before loading so the gameplay
 		// scene can read it.
-		if(unlockedLevels>temp){
-			PlayerPrefs.SetInt("SelectedLevels",temp);
-			levelBtns[temp].normalSprite = "level_box";
-			levelBtns[temp].hoverSprite = "level_box1";
-			levelBtns[temp].pressedSprite = "level_box1";
-			levelBtns[temp].disabledSprite = "level_box1";
+		if(unlockedLevels>levelNumber){
+			PlayerPrefs.SetInt("SelectedLevels",levelNumber);
+			levelBtns[levelNumber].normalSprite = "level_box";
+			levelBtns[levelNumber].hoverSprite = "level_box1";
+			levelBtns[levelNumber].pressedSprite = "level_box1";
+			levelBtns[levelNumber].disabledSprite = "level_box1";
 			GameObject loadingScreen = Instantiate (Resources.Load("LoadingScreen"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
 			loadingScreen.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;
 			loadingScreen.transform.localScale = new Vector3 (1,1,1);
@@ -109,16 +109,16 @@ public class LevelSelection : MonoBehaviour {
 			// clicks down to a single load.
 			Invoke("LoadGamePlay",2);
 		}else{
-			levelBtns[temp].normalSprite = "level_box_locked";
-			levelBtns[temp].hoverSprite = "level_box_locked1";
-			levelBtns[temp].pressedSprite = "level_box_locked1";
-			levelBtns[temp].disabledSprite = "level_box_locked1";
+			levelBtns[levelNumber].normalSprite = "level_box_locked";
+			levelBtns[levelNumber].hoverSprite = "level_box_locked1";
+			levelBtns[levelNumber].pressedSprite = "level_box_locked1";
+			levelBtns[levelNumber].disabledSprite = "level_box_locked1";
 			
 			//Generate Level Locked Message Pop Up
 			GameObject levelLocked = Instantiate (Resources.Load("LevelLocked"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
 			// The locked message is attached to that level's button, which relies on the object
 			// being named "Level_" plus its number.
-			levelLocked.transform.parent = GameObject.Find("Level_"+temp).transform;
+			levelLocked.transform.parent = GameObject.Find("Level_"+levelNumber).transform;
 			levelLocked.transform.localScale = new Vector3 (1,1,1);
 			levelLocked.transform.localPosition = new Vector3 (0,0,0);
 			Destroy(levelLocked.gameObject,0.8f);
@@ -136,10 +136,10 @@ public class LevelSelection : MonoBehaviour {
 	#endregion
 	
 	#region BehaveAccordingToNature
-	IEnumerator BehaveAccordingToNature(int temp){
+	IEnumerator BehaveAccordingToNature(int action){
 		
 		Play_ClickBtn();
-		if(temp==1){
+		if(action==1){
 			
 			GameObject missionSlection = Instantiate (Resources.Load("MissionSelection"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
 			missionSlection.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;

@@ -18,7 +18,7 @@ public class EnemyMovement : MonoBehaviour {
 	void Start () {
 		agent = GetComponent<NavMeshAgent>();
 		agent.stoppingDistance = agentStoppingDistance;
-		_refFindPlayerPosition = FindObjectOfType<FindPlayerPosition>().GetComponent<FindPlayerPosition>();
+		_refFindPlayerPosition = FindObjectOfType<FindPlayerPosition>();
 		enemyAnim = gameObject.GetComponent<Animation>();
 
 		_refGamePlayManager = GameObject.FindGameObjectWithTag("GamePlayManager").GetComponent<GamePlayManager>();
@@ -181,7 +181,7 @@ public class EnemyMovement : MonoBehaviour {
 		headShotText.transform.localScale = new Vector3(1,1,1);
 		headShotText.transform.localPosition = new Vector3(0,0,0);
 
-		Destroy(headShotText.gameObject,0.8f);
+		Destroy(headShotText,0.8f);
 	}
 
 	void AddNPCDiedCounter(){

@@ -214,7 +214,7 @@ public class GamePlayUI : MonoBehaviour {
 		// Only the first gun allows zoom; the others show a short popup instead.
 		if(isZoomAvailable){
 			isZoomed=!isZoomed;
-			zoom.gameObject.SetActive(isZoomed);
+			zoom.SetActive(isZoomed);
 			if(_refAim!=null){ _refAim.SetActive(!isZoomed); }
 			
 			if(_refGunHanddle!=null){
@@ -232,7 +232,7 @@ public class GamePlayUI : MonoBehaviour {
 		_zoomNotAvailable.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;
 		_zoomNotAvailable.transform.localScale = new Vector3 (1,1,1);
 		_zoomNotAvailable.transform.localPosition = new Vector3 (452.07f,0,0);
-		Destroy(_zoomNotAvailable.gameObject,0.8f);
+		Destroy(_zoomNotAvailable,0.8f);
 	}
 	
 	public void FireBtn(){
@@ -243,7 +243,7 @@ public class GamePlayUI : MonoBehaviour {
 		
 		// Gun 3 spins its barrel tween while the fire button is held; ShootBtnReleased stops it.
 		if(selectedGun==3){
-			(GameObject.Find("minigun_part1").GetComponent<TweenRotation>() as TweenRotation).enabled=true;	
+			GameObject.Find("minigun_part1").GetComponent<TweenRotation>().enabled=true;	
 		}
 		
 		if(_refGunHanddle!=null){
@@ -260,7 +260,7 @@ public class GamePlayUI : MonoBehaviour {
 		
 		if(selectedGun==3){
 			isMachineshoots=false;	
-			(GameObject.Find("minigun_part1").GetComponent<TweenRotation>() as TweenRotation).enabled=false;
+			GameObject.Find("minigun_part1").GetComponent<TweenRotation>().enabled=false;
 		}
 	}
 	
@@ -354,7 +354,7 @@ public class GamePlayUI : MonoBehaviour {
 		if(_refAim!=null){ _refAim.SetActive(!isZoomed); }
 		
 		PlayerPrefs.SetInt("SelectedGun",selectedGun);
-        zoom.gameObject.SetActive(false);
+        zoom.SetActive(false);
 		_mainCam.fieldOfView = 40;
 		
         if(selectedGun==1){
@@ -414,7 +414,7 @@ public class GamePlayUI : MonoBehaviour {
 		isZoomed=false;	
 		if(_refAim!=null){ _refAim.SetActive(!isZoomed); }
 		
-        zoom.gameObject.SetActive(false);
+        zoom.SetActive(false);
 		_mainCam.fieldOfView = 40;
 	}
 	
@@ -426,7 +426,7 @@ public class GamePlayUI : MonoBehaviour {
 		
 		TurnZoomOff();
 		
-		GameObject.Find("GunView").gameObject.SetActive(false);
+		GameObject.Find("GunView").SetActive(false);
 		
 		GameObject _gameOver = Instantiate (Resources.Load("GameOver"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
 		_gameOver.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;
@@ -438,7 +438,7 @@ public class GamePlayUI : MonoBehaviour {
 		
 		TurnZoomOff();
 		
-		GameObject.Find("GunView").gameObject.SetActive(false);
+		GameObject.Find("GunView").SetActive(false);
 		
 		GameObject _stageCompleted = Instantiate (Resources.Load("MoveToNextStage"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
 		_stageCompleted.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;
@@ -470,6 +470,6 @@ public class GamePlayUI : MonoBehaviour {
 		_bloodSplatter.transform.localScale = new Vector3 (1,1,1);
 		_bloodSplatter.transform.localPosition = new Vector3 (0,0,0);
 		// The overlay removes itself after 4 seconds.
-		Destroy(_bloodSplatter.gameObject,4);
+		Destroy(_bloodSplatter,4);
 	}	
 }

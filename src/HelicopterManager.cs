@@ -10,7 +10,7 @@ public class HelicopterManager : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		_refGamePlayManager = GameObject.FindGameObjectWithTag("GamePlayManager").GetComponent<GamePlayManager>() as GamePlayManager;
+		_refGamePlayManager = GameObject.FindGameObjectWithTag("GamePlayManager").GetComponent<GamePlayManager>();
 	}
 	
 	// Update is called once per frame

@@ -121,7 +121,7 @@ public class LevelSelection : MonoBehaviour {
 			levelLocked.transform.parent = GameObject.Find("Level_"+levelNumber).transform;
 			levelLocked.transform.localScale = new Vector3 (1,1,1);
 			levelLocked.transform.localPosition = new Vector3 (0,0,0);
-			Destroy(levelLocked.gameObject,0.8f);
+			Destroy(levelLocked,0.8f);
 		}	
 	}
 	

@@ -15,7 +15,7 @@ public class TankDamageManager : MonoBehaviour {
 	
 	void Start () {
 		_refGamePlayUI = FindObjectOfType(typeof(GamePlayUI)) as GamePlayUI;
-		_refGamePlayManager = GameObject.FindGameObjectWithTag("GamePlayManager").GetComponent<GamePlayManager>() as GamePlayManager;
+		_refGamePlayManager = GameObject.FindGameObjectWithTag("GamePlayManager").GetComponent<GamePlayManager>();
 	}
 	
 	public void TankDamage(){

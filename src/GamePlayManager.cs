@@ -454,7 +454,7 @@ public class GamePlayManager : MonoBehaviour {
 						// The marker's local position and rotation are passed as the spawn pose.
 						// The returned object is not kept; kills are reported back through
 						// NPCKilled.
-						GameObject npc = Instantiate(enemyPrefab, stage_1_enemies [generatedEnemies].transform.localPosition, stage_1_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_1_enemies [generatedEnemies].transform.localPosition, stage_1_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -464,7 +464,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_1_tanks[generatedTanks].transform.localPosition,stage_1_tanks[generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_1_tanks[generatedTanks].transform.localPosition,stage_1_tanks[generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -474,7 +474,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_1_helicopters[generatedHelicopters].transform.localPosition, stage_1_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_1_helicopters[generatedHelicopters].transform.localPosition, stage_1_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }
@@ -485,7 +485,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_2_enemies[generatedEnemies].transform.localPosition, stage_2_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_2_enemies[generatedEnemies].transform.localPosition, stage_2_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -493,7 +493,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_2_tanks [generatedTanks].transform.localPosition, stage_2_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_2_tanks [generatedTanks].transform.localPosition, stage_2_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -501,7 +501,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_2_helicopters [generatedHelicopters].transform.localPosition, stage_2_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_2_helicopters [generatedHelicopters].transform.localPosition, stage_2_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }
@@ -513,7 +513,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_3_enemies [generatedEnemies].transform.localPosition, stage_3_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_3_enemies [generatedEnemies].transform.localPosition, stage_3_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -521,7 +521,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_3_tanks [generatedTanks].transform.localPosition, stage_3_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_3_tanks [generatedTanks].transform.localPosition, stage_3_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -529,7 +529,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_3_helicopters [generatedHelicopters].transform.localPosition, stage_3_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_3_helicopters [generatedHelicopters].transform.localPosition, stage_3_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }
@@ -541,7 +541,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_4_enemies [generatedEnemies].transform.localPosition, stage_4_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_4_enemies [generatedEnemies].transform.localPosition, stage_4_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -549,7 +549,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_4_tanks [generatedTanks].transform.localPosition, stage_4_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_4_tanks [generatedTanks].transform.localPosition, stage_4_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -557,7 +557,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_4_helicopters [generatedHelicopters].transform.localPosition, stage_4_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_4_helicopters [generatedHelicopters].transform.localPosition, stage_4_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -569,7 +569,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_5_enemies [generatedEnemies].transform.localPosition, stage_5_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_5_enemies [generatedEnemies].transform.localPosition, stage_5_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -577,7 +577,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_5_tanks [generatedTanks].transform.localPosition, stage_5_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_5_tanks [generatedTanks].transform.localPosition, stage_5_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -585,7 +585,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_5_helicopters [generatedHelicopters].transform.localPosition, stage_5_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_5_helicopters [generatedHelicopters].transform.localPosition, stage_5_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -597,7 +597,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_6_enemies [generatedEnemies].transform.localPosition, stage_6_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_6_enemies [generatedEnemies].transform.localPosition, stage_6_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -605,7 +605,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_6_tanks [generatedTanks].transform.localPosition, stage_6_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_6_tanks [generatedTanks].transform.localPosition, stage_6_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -613,7 +613,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_6_helicopters [generatedHelicopters].transform.localPosition, stage_6_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_6_helicopters [generatedHelicopters].transform.localPosition, stage_6_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -625,7 +625,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_7_enemies [generatedEnemies].transform.localPosition, stage_7_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_7_enemies [generatedEnemies].transform.localPosition, stage_7_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -633,7 +633,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_7_tanks [generatedTanks].transform.localPosition, stage_7_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_7_tanks [generatedTanks].transform.localPosition, stage_7_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -641,7 +641,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_7_helicopters [generatedHelicopters].transform.localPosition, stage_7_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_7_helicopters [generatedHelicopters].transform.localPosition, stage_7_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }  
@@ -653,7 +653,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_8_enemies [generatedEnemies].transform.localPosition, stage_8_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_8_enemies [generatedEnemies].transform.localPosition, stage_8_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -661,7 +661,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_8_tanks [generatedTanks].transform.localPosition, stage_8_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_8_tanks [generatedTanks].transform.localPosition, stage_8_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -669,7 +669,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_8_helicopters [generatedHelicopters].transform.localPosition, stage_8_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_8_helicopters [generatedHelicopters].transform.localPosition, stage_8_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }  
@@ -681,7 +681,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_9_enemies [generatedEnemies].transform.localPosition, stage_9_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_9_enemies [generatedEnemies].transform.localPosition, stage_9_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -689,7 +689,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_9_tanks [generatedTanks].transform.localPosition, stage_9_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_9_tanks [generatedTanks].transform.localPosition, stage_9_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -697,7 +697,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_9_helicopters [generatedHelicopters].transform.localPosition, stage_9_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_9_helicopters [generatedHelicopters].transform.localPosition, stage_9_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }  
@@ -709,7 +709,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_10_enemies [generatedEnemies].transform.localPosition, stage_10_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_10_enemies [generatedEnemies].transform.localPosition, stage_10_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -717,7 +717,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_10_tanks [generatedTanks].transform.localPosition, stage_10_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_10_tanks [generatedTanks].transform.localPosition, stage_10_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -725,7 +725,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_10_helicopters [generatedHelicopters].transform.localPosition, stage_10_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_10_helicopters [generatedHelicopters].transform.localPosition, stage_10_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }  
@@ -737,7 +737,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_11_enemies [generatedEnemies].transform.localPosition, stage_11_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_11_enemies [generatedEnemies].transform.localPosition, stage_11_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -745,7 +745,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_11_tanks [generatedTanks].transform.localPosition, stage_11_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_11_tanks [generatedTanks].transform.localPosition, stage_11_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -753,7 +753,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_11_helicopters [generatedHelicopters].transform.localPosition, stage_11_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_11_helicopters [generatedHelicopters].transform.localPosition, stage_11_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }  
@@ -765,7 +765,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_12_enemies [generatedEnemies].transform.localPosition, stage_12_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_12_enemies [generatedEnemies].transform.localPosition, stage_12_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -773,7 +773,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_12_tanks [generatedTanks].transform.localPosition, stage_12_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_12_tanks [generatedTanks].transform.localPosition, stage_12_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -781,7 +781,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_12_helicopters [generatedHelicopters].transform.localPosition, stage_12_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_12_helicopters [generatedHelicopters].transform.localPosition, stage_12_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }  
@@ -793,7 +793,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_13_enemies [generatedEnemies].transform.localPosition, stage_13_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_13_enemies [generatedEnemies].transform.localPosition, stage_13_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -801,7 +801,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_13_tanks [generatedTanks].transform.localPosition, stage_13_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_13_tanks [generatedTanks].transform.localPosition, stage_13_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -809,7 +809,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_13_helicopters [generatedHelicopters].transform.localPosition, stage_13_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_13_helicopters [generatedHelicopters].transform.localPosition, stage_13_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }  
@@ -821,7 +821,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_14_enemies [generatedEnemies].transform.localPosition, stage_14_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_14_enemies [generatedEnemies].transform.localPosition, stage_14_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -829,7 +829,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_14_tanks [generatedTanks].transform.localPosition, stage_14_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_14_tanks [generatedTanks].transform.localPosition, stage_14_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -837,7 +837,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_14_helicopters [generatedHelicopters].transform.localPosition, stage_14_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_14_helicopters [generatedHelicopters].transform.localPosition, stage_14_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }  
@@ -848,7 +848,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_15_enemies [generatedEnemies].transform.localPosition, stage_15_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_15_enemies [generatedEnemies].transform.localPosition, stage_15_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -856,7 +856,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_15_tanks [generatedTanks].transform.localPosition, stage_15_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_15_tanks [generatedTanks].transform.localPosition, stage_15_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -864,7 +864,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_15_helicopters [generatedHelicopters].transform.localPosition, stage_15_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_15_helicopters [generatedHelicopters].transform.localPosition, stage_15_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }  
@@ -875,7 +875,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_16_enemies [generatedEnemies].transform.localPosition, stage_16_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_16_enemies [generatedEnemies].transform.localPosition, stage_16_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -883,7 +883,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_16_tanks [generatedTanks].transform.localPosition, stage_16_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_16_tanks [generatedTanks].transform.localPosition, stage_16_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -891,7 +891,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_16_helicopters [generatedHelicopters].transform.localPosition, stage_16_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_16_helicopters [generatedHelicopters].transform.localPosition, stage_16_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -902,7 +902,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_17_enemies [generatedEnemies].transform.localPosition, stage_17_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_17_enemies [generatedEnemies].transform.localPosition, stage_17_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -910,7 +910,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_17_tanks [generatedTanks].transform.localPosition, stage_17_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_17_tanks [generatedTanks].transform.localPosition, stage_17_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -918,7 +918,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_17_helicopters [generatedHelicopters].transform.localPosition, stage_17_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_17_helicopters [generatedHelicopters].transform.localPosition, stage_17_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -929,7 +929,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_18_enemies [generatedEnemies].transform.localPosition, stage_18_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_18_enemies [generatedEnemies].transform.localPosition, stage_18_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -937,7 +937,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_18_tanks [generatedTanks].transform.localPosition, stage_18_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_18_tanks [generatedTanks].transform.localPosition, stage_18_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -945,7 +945,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_18_helicopters [generatedHelicopters].transform.localPosition, stage_18_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_18_helicopters [generatedHelicopters].transform.localPosition, stage_18_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -956,7 +956,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_19_enemies [generatedEnemies].transform.localPosition, stage_19_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_19_enemies [generatedEnemies].transform.localPosition, stage_19_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -964,7 +964,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_19_tanks [generatedTanks].transform.localPosition, stage_19_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_19_tanks [generatedTanks].transform.localPosition, stage_19_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -972,7 +972,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_19_helicopters [generatedHelicopters].transform.localPosition, stage_19_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_19_helicopters [generatedHelicopters].transform.localPosition, stage_19_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -983,7 +983,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_20_enemies [generatedEnemies].transform.localPosition, stage_20_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_20_enemies [generatedEnemies].transform.localPosition, stage_20_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -991,7 +991,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_20_tanks [generatedTanks].transform.localPosition, stage_20_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_20_tanks [generatedTanks].transform.localPosition, stage_20_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -999,7 +999,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_20_helicopters [generatedHelicopters].transform.localPosition, stage_20_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_20_helicopters [generatedHelicopters].transform.localPosition, stage_20_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -1010,7 +1010,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_21_enemies [generatedEnemies].transform.localPosition, stage_21_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_21_enemies [generatedEnemies].transform.localPosition, stage_21_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -1018,7 +1018,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_21_tanks [generatedTanks].transform.localPosition, stage_21_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_21_tanks [generatedTanks].transform.localPosition, stage_21_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -1026,7 +1026,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_21_helicopters [generatedHelicopters].transform.localPosition, stage_21_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_21_helicopters [generatedHelicopters].transform.localPosition, stage_21_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -1037,7 +1037,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_22_enemies [generatedEnemies].transform.localPosition, stage_22_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_22_enemies [generatedEnemies].transform.localPosition, stage_22_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -1045,7 +1045,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_22_tanks [generatedTanks].transform.localPosition, stage_22_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_22_tanks [generatedTanks].transform.localPosition, stage_22_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -1053,7 +1053,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_22_helicopters [generatedHelicopters].transform.localPosition, stage_22_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_22_helicopters [generatedHelicopters].transform.localPosition, stage_22_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -1064,7 +1064,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_23_enemies [generatedEnemies].transform.localPosition, stage_23_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_23_enemies [generatedEnemies].transform.localPosition, stage_23_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -1072,7 +1072,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_23_tanks [generatedTanks].transform.localPosition, stage_23_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_23_tanks [generatedTanks].transform.localPosition, stage_23_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -1080,7 +1080,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_23_helicopters [generatedHelicopters].transform.localPosition, stage_23_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_23_helicopters [generatedHelicopters].transform.localPosition, stage_23_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -1091,7 +1091,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_24_enemies [generatedEnemies].transform.localPosition, stage_24_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_24_enemies [generatedEnemies].transform.localPosition, stage_24_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -1099,7 +1099,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_24_tanks [generatedTanks].transform.localPosition, stage_24_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_24_tanks [generatedTanks].transform.localPosition, stage_24_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -1107,7 +1107,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_24_helicopters [generatedHelicopters].transform.localPosition, stage_24_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_24_helicopters [generatedHelicopters].transform.localPosition, stage_24_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -1118,7 +1118,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_25_enemies [generatedEnemies].transform.localPosition, stage_25_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_25_enemies [generatedEnemies].transform.localPosition, stage_25_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -1126,7 +1126,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_25_tanks [generatedTanks].transform.localPosition, stage_25_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_25_tanks [generatedTanks].transform.localPosition, stage_25_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -1134,7 +1134,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_25_helicopters [generatedHelicopters].transform.localPosition, stage_25_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_25_helicopters [generatedHelicopters].transform.localPosition, stage_25_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -1145,7 +1145,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_26_enemies [generatedEnemies].transform.localPosition, stage_26_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_26_enemies [generatedEnemies].transform.localPosition, stage_26_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -1153,7 +1153,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_26_tanks [generatedTanks].transform.localPosition, stage_26_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_26_tanks [generatedTanks].transform.localPosition, stage_26_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -1161,7 +1161,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_26_helicopters [generatedHelicopters].transform.localPosition, stage_26_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_26_helicopters [generatedHelicopters].transform.localPosition, stage_26_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -1172,7 +1172,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_27_enemies [generatedEnemies].transform.localPosition, stage_27_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_27_enemies [generatedEnemies].transform.localPosition, stage_27_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -1180,7 +1180,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_27_tanks [generatedTanks].transform.localPosition, stage_27_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_27_tanks [generatedTanks].transform.localPosition, stage_27_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -1188,7 +1188,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_27_helicopters [generatedHelicopters].transform.localPosition, stage_27_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_27_helicopters [generatedHelicopters].transform.localPosition, stage_27_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -1199,7 +1199,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_28_enemies [generatedEnemies].transform.localPosition, stage_28_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_28_enemies [generatedEnemies].transform.localPosition, stage_28_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -1207,7 +1207,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_28_tanks [generatedTanks].transform.localPosition, stage_28_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_28_tanks [generatedTanks].transform.localPosition, stage_28_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -1215,7 +1215,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_28_helicopters [generatedHelicopters].transform.localPosition, stage_28_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_28_helicopters [generatedHelicopters].transform.localPosition, stage_28_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -1226,7 +1226,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_29_enemies [generatedEnemies].transform.localPosition, stage_29_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_29_enemies [generatedEnemies].transform.localPosition, stage_29_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -1234,7 +1234,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_29_tanks [generatedTanks].transform.localPosition, stage_29_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_29_tanks [generatedTanks].transform.localPosition, stage_29_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -1242,7 +1242,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_29_helicopters [generatedHelicopters].transform.localPosition, stage_29_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_29_helicopters [generatedHelicopters].transform.localPosition, stage_29_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   
@@ -1253,7 +1253,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < enemyInEachWave; i++)
                     {
-						GameObject npc = Instantiate(enemyPrefab, stage_30_enemies [generatedEnemies].transform.localPosition, stage_30_enemies [generatedEnemies].transform.localRotation) as GameObject;
+						Instantiate(enemyPrefab, stage_30_enemies [generatedEnemies].transform.localPosition, stage_30_enemies [generatedEnemies].transform.localRotation);
                         generatedEnemies += 1;
                     }
                 }
@@ -1261,7 +1261,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < tanksInEachWave; i++)
                     {
-						GameObject npc = Instantiate(tanksPrefab, stage_30_tanks [generatedTanks].transform.localPosition, stage_30_tanks [generatedTanks].transform.localRotation) as GameObject;
+						Instantiate(tanksPrefab, stage_30_tanks [generatedTanks].transform.localPosition, stage_30_tanks [generatedTanks].transform.localRotation);
                         generatedTanks += 1;
                     }
                 }
@@ -1269,7 +1269,7 @@ public class GamePlayManager : MonoBehaviour {
                 {
                     for (int i = 0; i < helicoptersInEachWave; i++)
                     {
-						GameObject npc = Instantiate(helicopterPrefab, stage_30_helicopters [generatedHelicopters].transform.localPosition, stage_30_helicopters [generatedHelicopters].transform.localRotation) as GameObject;
+						Instantiate(helicopterPrefab, stage_30_helicopters [generatedHelicopters].transform.localPosition, stage_30_helicopters [generatedHelicopters].transform.localRotation);
                         generatedHelicopters += 1;
                     }
                 }   

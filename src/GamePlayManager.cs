@@ -108,8 +108,7 @@ public class GamePlayManager : MonoBehaviour {
                     43,44,45,48,49,50,53,54,55};
 
     /// <summary>
-    /// The per-wave sizes are tied to the divisor of 3 used for waveCount in ResetStats. Change
-    /// them together.
+    /// Units of each kind per wave; enemyInEachWave also sets the number of waves in ResetStats.
     /// </summary>
     private int enemyInEachWave = 3;
     private int helicoptersInEachWave = 1;
@@ -244,10 +243,10 @@ public class GamePlayManager : MonoBehaviour {
 		// Must run after selectedLevel is read, since the position is looked up by stage index.
 		SetPlayerPositionAndRotation ();
 
-        // One wave per 3 foot soldiers, matching enemyInEachWave. For example, stage 7 has 12
+        // One wave per enemyInEachWave foot soldiers. For example, stage 7 has 12
         // soldiers, so there are 4 waves. Tanks and helicopters stop being added once their totals
         // are reached, even if waves remain.
-        waveCount = enemiesInEachStage[selectedLevel] / 3;
+        waveCount = enemiesInEachStage[selectedLevel] / enemyInEachWave;
 
         // Counters start from zero so that spawn indexes begin at the first spawn point of the
         // stage.

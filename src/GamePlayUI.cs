@@ -229,7 +229,7 @@ public class GamePlayUI : MonoBehaviour {
 		// The popup is parented to the UI root and given its local position again, because
 		// parenting keeps the world position given to Instantiate.
 		GameObject _zoomNotAvailable = Instantiate (Resources.Load("ZoomNotAvailable"),new Vector3(452.07f,0,0),Quaternion.Euler(0,0,0)) as GameObject;
-		_zoomNotAvailable.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;
+		_zoomNotAvailable.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
 		_zoomNotAvailable.transform.localScale = new Vector3 (1,1,1);
 		_zoomNotAvailable.transform.localPosition = new Vector3 (452.07f,0,0);
 		Destroy(_zoomNotAvailable,0.8f);
@@ -397,7 +397,7 @@ public class GamePlayUI : MonoBehaviour {
 			yield return new WaitForSeconds(0.8f);
 			
 			GameObject PausedMenu = Instantiate(Resources.Load("PauseMenu"), new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0)) as GameObject;
-			PausedMenu.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;
+			PausedMenu.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
 			PausedMenu.transform.localScale = new Vector3 (1, 1, 1);
 			PausedMenu.transform.localPosition = new Vector3 (0, 0, 0);
 		}
@@ -429,7 +429,7 @@ public class GamePlayUI : MonoBehaviour {
 		GameObject.Find("GunView").SetActive(false);
 		
 		GameObject _gameOver = Instantiate (Resources.Load("GameOver"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
-		_gameOver.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;
+		_gameOver.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
 		_gameOver.transform.localScale = new Vector3 (1,1,1);
 		_gameOver.transform.localPosition = new Vector3 (0,0,0);
 	}
@@ -441,7 +441,7 @@ public class GamePlayUI : MonoBehaviour {
 		GameObject.Find("GunView").SetActive(false);
 		
 		GameObject _stageCompleted = Instantiate (Resources.Load("MoveToNextStage"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
-		_stageCompleted.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;
+		_stageCompleted.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
 		_stageCompleted.transform.localScale = new Vector3 (1,1,1);
 		_stageCompleted.transform.localPosition = new Vector3 (0,0,0);
 	}
@@ -466,7 +466,7 @@ public class GamePlayUI : MonoBehaviour {
 	public void GenerateBlood(){
 	
 		GameObject _bloodSplatter = Instantiate (Resources.Load("PlayerBloodSplatter"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
-		_bloodSplatter.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;
+		_bloodSplatter.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
 		_bloodSplatter.transform.localScale = new Vector3 (1,1,1);
 		_bloodSplatter.transform.localPosition = new Vector3 (0,0,0);
 		// The overlay removes itself after 4 seconds.

@@ -97,7 +97,7 @@ public class LevelSelection : MonoBehaviour {
 			levelBtns[levelNumber].pressedSprite = "level_box1";
 			levelBtns[levelNumber].disabledSprite = "level_box1";
 			GameObject loadingScreen = Instantiate (Resources.Load("LoadingScreen"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
-			loadingScreen.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;
+			loadingScreen.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
 			loadingScreen.transform.localScale = new Vector3 (1,1,1);
 			loadingScreen.transform.localPosition = new Vector3 (0,0,0);
 			
@@ -142,7 +142,7 @@ public class LevelSelection : MonoBehaviour {
 		if(action==1){
 			
 			GameObject missionSlection = Instantiate (Resources.Load("MissionSelection"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
-			missionSlection.transform.parent = FindObjectOfType(typeof(UIRoot)).gameObject.transform;
+			missionSlection.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
 			missionSlection.transform.localScale = new Vector3 (1,1,1);
 			missionSlection.transform.localPosition = new Vector3 (0,0,0);
 			

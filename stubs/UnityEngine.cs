@@ -73,7 +73,7 @@ namespace UnityEngine {
 			return FindObjectOfType(typeof(T)) as T;
 		}
 
-		public static Component FindObjectOfType(Type type){
+		public static Object FindObjectOfType(Type type){
 			return Engine.Active().SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
 		}
 	}
